@@ -142,7 +142,7 @@ namespace blocky
                     // Each shield type is taken down by its matching power. Touching a shielded
                     // boss in the wrong power state zaps the player and pushes them away;
                     // presheild bosses are left out.
-                    if ((int)boss.currentmode == (int)bosssprite.bossmode.normal)
+                    if ((int)boss.currentmode == (int)bosssprite.bossmode.eat)
                     {
                         coll.xyset(boss.Position, player.Position, boss.Size, player.Size);
                         if (coll.xycheck())

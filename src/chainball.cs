@@ -74,7 +74,7 @@ namespace blocky
             coll.xyset(ball.Position, player.Position, ball.Size, player.Size);
             // Only a living player is hit, so a player already dying or recovering from the shield
             // is not hit again each frame.
-            if (coll.xycheck() && player.mCurrentState == bPlayer.State.alive)
+            if (coll.xycheck() && player.mCurrentState == bPlayer.State.normal)
             {
                 if (player.hat == 1)
                 {

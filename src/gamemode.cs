@@ -4,7 +4,7 @@ namespace blocky
     class gamemode
     {
         //All the different sort of modes there are
-        public enum GameMode {thinkflow, menu, menuhigh, game, levelscreen, shop, paused, save, load, delete, gameover, howtoplay, endlevelstats, gamewin, preretro, dying };
+        public enum GameMode {logo, menu, menuhigh, game, levelscreen, shop, paused, save, load, delete, gameover, howtoplay, endlevelstats, gamewin, preretro, dying };
 
         //Stores its current state
         public GameMode gameplace;
@@ -19,7 +19,7 @@ namespace blocky
         //Tells you what mode it is currently in.
         public GameMode what()
         {
-            // Until change is called, this returns thinkflow, the first and default enum member.
+            // Until change is called, this returns logo, the first and default enum member.
             return gameplace;
         }
     }

@@ -133,7 +133,7 @@ namespace blocky
             // Up goes to back, Down goes to misc, and Left or Right switches to items.
             if (currentlyselected == selectypes.stats)
             {
-                if (submenu == stats.shopselect.mainchoice)
+                if (submenu == stats.shopselect.normal)
                 {
                     // A press counts only on the frame it begins. The stick must cross 0.5 since
                     // the last frame, or the key or button must change from released to pressed,
@@ -182,7 +182,7 @@ namespace blocky
             // Up goes to back, Down goes to misc, and Left or Right switches to stats.
             if(currentlyselected == selectypes.item)
             {
-                if (submenu == stats.shopselect.mainchoice)
+                if (submenu == stats.shopselect.normal)
                 {
                     if (((currentpad.ThumbSticks.Left.Y >= 0.5f && lastpad.ThumbSticks.Left.Y < 0.5f)) || (
                     (((currentkey.IsKeyDown(Keys.Up) && lastkey.IsKeyUp(Keys.Up))))) || (currentpad.DPad.Up == ButtonState.Pressed && lastpad.DPad.Up == ButtonState.Released))
@@ -223,7 +223,7 @@ namespace blocky
             // Up goes to stats and Down goes to back.
             if (currentlyselected == selectypes.misc)
             {
-                if (submenu == stats.shopselect.mainchoice)
+                if (submenu == stats.shopselect.normal)
                 {
                     if (((currentpad.ThumbSticks.Left.Y >= 0.5f && lastpad.ThumbSticks.Left.Y < 0.5f)) || (
                     (((currentkey.IsKeyDown(Keys.Up) && lastkey.IsKeyUp(Keys.Up))))) || (currentpad.DPad.Up == ButtonState.Pressed && lastpad.DPad.Up == ButtonState.Released))
@@ -369,7 +369,7 @@ namespace blocky
                     submisc.Draw(batch);
                 }
             }
-            if (currentmode == stats.shopselect.mainchoice)
+            if (currentmode == stats.shopselect.normal)
             {
                 // Subtracting half the string size centres each label on the given point.
                 Vector2 temp = info.stringsize("STATS", 2.75f);
