@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace blocky.tests
+{
+    // Runs the real Game1 in its window, one frame per RunOneFrame, with keys put into the list
+    // that MonoGame's Keyboard reads, and its private state read by reflection.
+    sealed class driver : IDisposable
+    {
+        public readonly Game1 game;
+        public readonly string saveroot;
+        readonly List<Keys> keys;
+
+        public driver()
+        {
+            saveroot = Path.Combine(Path.GetTempPath(), "blocky-tests-" + Guid.NewGuid().ToString("N"));
+            EasyStorage.SharedSaveDevice.RootDirectory = saveroot;
+            game = new Game1();
+            keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            keys.Clear();
+            game.RunOneFrame();
+        }
+
+        public static T get<T>(object owner, string name)
+        {
+            return (T)field(owner.GetType(), name).GetValue(owner);
+        }
+
+        public static void set(object owner, string name, object value)
+        {
+            field(owner.GetType(), name).SetValue(owner, value);
+        }
+
+        static FieldInfo field(Type type, string name)
+        {
+            for (; type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+                if (info != null)
+                {
+                    return info;
+                }
+            }
+            throw new MissingFieldException(name);
+        }
+
+        public T get<T>(string name)
+        {
+            return get<T>(game, name);
+        }
+
+        public void set(string name, object value)
+        {
+            set(game, name, value);
+        }
+
+        public gamemode.GameMode place
+        {
+            get { return get<gamemode>("place").what(); }
+        }
+
+        public menu menu
+        {
+            get { return get<menu>("mainmenu"); }
+        }
+
+        public void frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                game.RunOneFrame();
+            }
+        }
+
+        // Steps frames until the condition holds; fails after max frames.
+        public void until(Func<bool> condition, int max, string what)
+        {
+            for (int i = 0; !condition(); i++)
+            {
+                Assert.True(i < max, "not reached: " + what);
+                game.RunOneFrame();
+            }
+        }
+
+        // Holds the keys down for the given number of frames, then lets them go for one frame.
+        public void press(int hold, params Keys[] pressed)
+        {
+            keys.AddRange(pressed);
+            frames(hold);
+            foreach (Keys key in pressed)
+            {
+                keys.Remove(key);
+            }
+            frames(1);
+        }
+
+        public void press(params Keys[] pressed)
+        {
+            press(1, pressed);
+        }
+
+        // From the logo through PRESS START, the save device and the load, to the main menu.
+        public void tomainmenu()
+        {
+            until(() => place == gamemode.GameMode.menu, 400, "PRESS START");
+            press(2, Keys.Enter);
+            until(() => place == gamemode.GameMode.menu && menu.substate == menu.submenu.main, 10, "main menu");
+        }
+
+        public void Dispose()
+        {
+            keys.Clear();
+            game.Dispose();
+            if (Directory.Exists(saveroot))
+            {
+                Directory.Delete(saveroot, true);
+            }
+        }
+    }
+}
