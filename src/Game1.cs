@@ -521,9 +521,9 @@ namespace blocky
             {
                 vibrates.update(controllingplayer);
                 // The game can continue only with lives left, on a wave run rather than retro
-                // (wave 0), and outside the avoid level type. Otherwise the run is over and
-                // progress is wiped.
-                if (player.lives > 0 && levelcontrol.wave!= 0&&levelcontrol.gametype!=levelcontroller.leveltype.avoid)
+                // (wave 0, the normal level type). Otherwise the run is over and progress is
+                // wiped.
+                if (player.lives > 0 && levelcontrol.wave!= 0&&levelcontrol.gametype!=levelcontroller.leveltype.normal)
                 {
                     if (controlp1.checkpad(controls.controlpad.start)||controlp1.checkboth(controls.controlkey.enter,controls.controlpad.A))
                     {
@@ -582,6 +582,7 @@ namespace blocky
                 {
                     resetbackground();
                     place.change(gamemode.GameMode.menu);
+                    mainmenu.substate = menu.submenu.main;
                     resetgameover();
                     resettrue = true;
                     mainmenu.selcount = 0;
@@ -976,7 +977,7 @@ namespace blocky
             diedat = levelcontrol.wave.ToString();
             bosses.reset();
             bosses.settup(worldsize, screenoffset, randgen, player, levelcontrol.world, soundbank);
-            if (levelcontrol.gametype != levelcontroller.leveltype.avoid)
+            if (levelcontrol.gametype != levelcontroller.leveltype.normal)
             {
                 highscorelvls.add(player.totalscore, playername, levelcontrol.wave);
                 levelcontrol.reset();
@@ -1254,7 +1255,7 @@ namespace blocky
             if (place.what() == gamemode.GameMode.gameover&&levelcontrol.wave!=0)
             {
                 spriteBatch.Draw(endoflevel.background.mSpriteTexture, new Rectangle(0,0,(int)worldMax.X,(int)worldMax.Y), Color.White);
-                if (player.lives > 0&&levelcontrol.gametype!=levelcontroller.leveltype.avoid)
+                if (player.lives > 0&&levelcontrol.gametype!=levelcontroller.leveltype.normal)
                 {
                     spriteBatch.Draw(statshop.liveslogo.mSpriteTexture, new Vector2(280,200), Color.White);
                     score.Draw(spriteBatch, new Vector2(580, 250),": "+ player.lives.ToString(),Color.White,4);

@@ -309,10 +309,10 @@ namespace blocky
                                     killed++;
                                     enemycount++;
                                     // The reward rises with each kill in a row: the third kill
-                                    // gives 36 points, though the label shows 45.
+                                    // gives 36 points.
                                     player.totalscore += killed * 12;
                                     splode.add(fire.Position);
-                                    bonus.add(player, player.Position, (killed * 15).ToString());
+                                    bonus.add(player, player.Position, (killed * 12).ToString());
                                 }
                             }
                             else if (player.mCurrentState == bPlayer.State.magnet) //magnet
