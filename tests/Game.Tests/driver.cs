@@ -21,6 +21,7 @@ namespace blocky.tests
         {
             saveroot = Path.Combine(Path.GetTempPath(), "blocky-tests-" + Guid.NewGuid().ToString("N"));
             EasyStorage.SharedSaveDevice.RootDirectory = saveroot;
+            startaudio();
             game = new Game1();
             keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             keys.Clear();
@@ -74,7 +75,7 @@ namespace blocky.tests
         {
             for (int i = 0; i < count; i++)
             {
-                game.RunOneFrame();
+                step();
             }
         }
 
@@ -84,7 +85,7 @@ namespace blocky.tests
             for (int i = 0; !condition(); i++)
             {
                 Assert.True(i < max, "not reached: " + what);
-                game.RunOneFrame();
+                step();
             }
         }
 
@@ -121,6 +122,26 @@ namespace blocky.tests
             {
                 Directory.Delete(saveroot, true);
             }
+        }
+
+        // Runs exactly one Update of one time step: the game's clock is stopped and the step is
+        // filled just before the frame, so a slow machine never runs two Updates in one frame
+        // (which would see a held key twice) and no frame waits.
+        void step()
+        {
+            System.Diagnostics.Stopwatch clock = get<System.Diagnostics.Stopwatch>(game, "_gameTimer");
+            clock.Stop();
+            set(game, "_previousTicks", clock.Elapsed.Ticks);
+            set(game, "_accumulatedElapsedTime", game.TargetElapsedTime);
+            game.RunOneFrame();
+        }
+
+        // MonoGame closes OpenAL when a game is disposed but opens it only once per process, so
+        // every driver after the first opens it again.
+        static void startaudio()
+        {
+            typeof(Microsoft.Xna.Framework.Audio.SoundEffect).Assembly.GetType("Microsoft.Xna.Framework.Audio.OpenALSoundController")
+                .GetMethod("EnsureInitialized", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
         }
     }
 }
