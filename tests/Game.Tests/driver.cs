@@ -21,6 +21,7 @@ namespace blocky.tests
         {
             saveroot = Path.Combine(Path.GetTempPath(), "blocky-tests-" + Guid.NewGuid().ToString("N"));
             EasyStorage.SharedSaveDevice.RootDirectory = saveroot;
+            openal();
             game = new Game1();
             keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             keys.Clear();
@@ -121,6 +122,13 @@ namespace blocky.tests
             {
                 Directory.Delete(saveroot, true);
             }
+        }
+
+        // A disposed Game shuts OpenAL down and MonoGame does not start it again for the next
+        // Game in the same process, so each driver starts it before its Game1.
+        static void openal()
+        {
+            typeof(Microsoft.Xna.Framework.Audio.SoundEffect).Assembly.GetType("Microsoft.Xna.Framework.Audio.OpenALSoundController").GetMethod("EnsureInitialized", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
         }
     }
 }
