@@ -118,9 +118,6 @@ namespace blocky.tests
         {
             keys.Clear();
             game.Dispose();
-            // MonoGame drops its OpenAL context on Dispose but keeps its audio state as
-            // initialised, so the next game in this process could not open audio again.
-            typeof(Microsoft.Xna.Framework.Audio.SoundEffect).GetField("_systemState", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
             if (Directory.Exists(saveroot))
             {
                 Directory.Delete(saveroot, true);
