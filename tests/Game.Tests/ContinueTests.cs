@@ -6,14 +6,6 @@ namespace blocky.tests
 {
     public class ContinueTests
     {
-        // Main menu: Play, then Enter on the first row, Continue.
-        static void playcontinue(driver d)
-        {
-            d.press(Keys.Enter);
-            Assert.Equal(menu.submenu.gameselect, d.menu.substate);
-            d.press(Keys.Enter);
-        }
-
         [Fact]
         public void a_run_saved_from_the_level_screen_continues_at_its_wave_after_a_restart()
         {
@@ -23,7 +15,7 @@ namespace blocky.tests
                 using (driver d = new driver())
                 {
                     d.tomainmenu();
-                    WaveTests.newgame(d);
+                    d.newgame();
                     WaveTests.playwave(d);
                     // Level screen: Right twice to Menu, Enter saves and returns to the main menu.
                     d.press(Keys.Right);
@@ -31,17 +23,17 @@ namespace blocky.tests
                     d.press(Keys.Enter);
                     d.until(() => d.place == gamemode.GameMode.menu, 10, "main menu");
                     Assert.Equal(menu.submenu.main, d.menu.substate);
-                    File.Copy(Path.Combine(d.saveroot, "blocky", "Anonymous Blocker"), saved);
+                    File.Copy(d.progress, saved);
                 }
                 using (driver d = new driver())
                 {
                     Directory.CreateDirectory(Path.Combine(d.saveroot, "blocky"));
-                    File.Copy(saved, Path.Combine(d.saveroot, "blocky", "Anonymous Blocker"));
+                    File.Copy(saved, d.progress);
                     d.tomainmenu();
-                    playcontinue(d);
+                    d.playcontinue();
                     Assert.Equal(gamemode.GameMode.levelscreen, d.place);
                     d.frames(1);
-                    levelcontroller lc = WaveTests.level(d);
+                    levelcontroller lc = d.levels;
                     Assert.Equal(new[] { 1, 2, 2 }, new[] { lc.world, lc.wave, lc.wavecount });
                     Assert.Equal(levelcontroller.leveltype.eat, lc.gametype);
                     d.press(Keys.Enter);
@@ -60,8 +52,8 @@ namespace blocky.tests
             using (driver d = new driver())
             {
                 d.tomainmenu();
-                Assert.Equal(1, WaveTests.level(d).wave);
-                playcontinue(d);
+                Assert.Equal(1, d.levels.wave);
+                d.playcontinue();
                 Assert.Equal(gamemode.GameMode.menu, d.place);
                 Assert.Equal(menu.submenu.gameselect, d.menu.substate);
                 // Retro (third row) plays from wave 0; P then Backspace quits to the main menu.
@@ -72,8 +64,8 @@ namespace blocky.tests
                 d.press(Keys.P);
                 d.press(Keys.Back);
                 Assert.Equal(gamemode.GameMode.menu, d.place);
-                Assert.Equal(0, WaveTests.level(d).wave);
-                playcontinue(d);
+                Assert.Equal(0, d.levels.wave);
+                d.playcontinue();
                 Assert.Equal(gamemode.GameMode.menu, d.place);
                 Assert.Equal(menu.submenu.gameselect, d.menu.substate);
             }

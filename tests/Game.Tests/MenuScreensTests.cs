@@ -63,8 +63,8 @@ namespace blocky.tests
                     waves.add(500, "wave ace", 3);
                     retro.add(700, "retro ace", 0);
                     Game1.highscoresave tables = new Game1.highscoresave { highlvl = waves.returnlist(), highret = retro.returnlist() };
-                    Directory.CreateDirectory(Path.GetDirectoryName(SaveTests.shared(d)));
-                    using (FileStream stream = File.Create(SaveTests.shared(d)))
+                    Directory.CreateDirectory(Path.GetDirectoryName(d.shared));
+                    using (FileStream stream = File.Create(d.shared))
                     {
                         new XmlSerializer(typeof(Game1.highscoresave)).Serialize(stream, tables);
                     }
@@ -148,7 +148,7 @@ namespace blocky.tests
                 // From the level screen Backspace opens the help and Backspace returns there.
                 d.press(Keys.Up);
                 d.press(Keys.Up);
-                ShopTests.tolevelscreen(d);
+                d.newgame();
                 d.press(Keys.Back);
                 Assert.Equal(gamemode.GameMode.howtoplay, d.place);
                 d.press(Keys.Back);

@@ -7,30 +7,6 @@ namespace blocky.tests
     // Whole runs through the real game: death and lives, retro, pause and the win ending.
     public class RunTests
     {
-        // Writes the player's progress file in the line order Game1.DoSaveGame writes.
-        static void save(driver d, int wave, int wavecount, int level, int world)
-        {
-            string dir = Path.Combine(d.saveroot, "blocky");
-            Directory.CreateDirectory(dir);
-            File.WriteAllLines(Path.Combine(dir, "Anonymous Blocker"), new string[] { "Anonymous Blocker", wave.ToString(), wavecount.ToString(), "0", "0", "50", "12", level.ToString(), "0", "0", "0", "0", "0", "0", "0", "5", "10", "3", "25", "0", "0", "0", "0", "0", world.ToString(), world.ToString(), "3" });
-        }
-
-        static string shared(driver d)
-        {
-            return File.ReadAllText(Path.Combine(d.saveroot, "blocky", "shareddata.sav"));
-        }
-
-        // Play, New Game, world 1: the level screen.
-        static void newgame(driver d)
-        {
-            d.tomainmenu();
-            d.press(Keys.Enter);
-            d.press(Keys.Down);
-            d.press(Keys.Enter);
-            d.press(Keys.Enter);
-            d.until(() => d.place == gamemode.GameMode.levelscreen, 60, "level screen");
-        }
-
         // Puts the first enemy ball on the player and waits for the death.
         static void die(driver d)
         {
@@ -46,7 +22,8 @@ namespace blocky.tests
         {
             using (driver d = new driver())
             {
-                newgame(d);
+                d.tomainmenu();
+                d.newgame();
                 bPlayer player = d.get<bPlayer>("player");
                 for (int lives = 2; lives >= 0; lives--)
                 {
@@ -79,7 +56,7 @@ namespace blocky.tests
                 Assert.Equal(menu.submenu.main, d.menu.substate);
                 Assert.Equal(3, player.lives);
                 Assert.Equal(1, d.get<levelcontroller>("levelcontrol").wave);
-                Assert.True(File.Exists(Path.Combine(d.saveroot, "blocky", "Anonymous Blocker")));
+                Assert.True(File.Exists(d.progress));
             }
         }
 
@@ -88,7 +65,7 @@ namespace blocky.tests
         {
             using (driver d = new driver())
             {
-                save(d, 5, 5, 12, 2);
+                d.writesave(driver.wave, 5, driver.wavecount, 5, driver.level, 12, driver.world, 2, driver.maxworld, 2);
                 d.tomainmenu();
                 levelcontroller levelcontrol = d.get<levelcontroller>("levelcontrol");
                 stats statshop = d.get<stats>("statshop");
@@ -116,7 +93,7 @@ namespace blocky.tests
                 Assert.Equal(score, top.hscore);
                 Assert.Equal("Anonymous Blocker", top.name);
                 Assert.Equal(0, d.get<highscore>("highscorelvls").returnlist()[0].hscore);
-                Assert.Contains("<hscore>" + score + "</hscore>", shared(d));
+                Assert.Contains("<hscore>" + score + "</hscore>", File.ReadAllText(d.shared));
                 // The saved progress is loaded again.
                 Assert.Equal(5, levelcontrol.wave);
                 Assert.Equal(12, statshop.blockylevel);
@@ -129,7 +106,8 @@ namespace blocky.tests
         {
             using (driver d = new driver())
             {
-                newgame(d);
+                d.tomainmenu();
+                d.newgame();
                 // Help from the level screen and back.
                 d.press(Keys.Back);
                 Assert.Equal(gamemode.GameMode.howtoplay, d.place);
@@ -163,11 +141,10 @@ namespace blocky.tests
         {
             using (driver d = new driver())
             {
-                save(d, 92, 8, 12, 12);
+                d.writesave(driver.wave, 92, driver.wavecount, 8, driver.level, 12, driver.world, 12, driver.maxworld, 12);
                 d.tomainmenu();
                 // Play, Continue, Play: the boss wave of world 12; F1 completes it.
-                d.press(Keys.Enter);
-                d.press(Keys.Enter);
+                d.playcontinue();
                 Assert.Equal(gamemode.GameMode.levelscreen, d.place);
                 d.press(Keys.Enter);
                 d.press(Keys.F1);
@@ -186,9 +163,9 @@ namespace blocky.tests
                 highscore.highscoredat top = d.get<highscore>("highscorelvls").returnlist()[0];
                 Assert.Equal(score, top.hscore);
                 Assert.Equal(93, top.wave);
-                Assert.Contains("<hscore>" + score + "</hscore>", shared(d));
+                Assert.Contains("<hscore>" + score + "</hscore>", File.ReadAllText(d.shared));
                 // The run is reset and saved: wave 1 of world 1 with three lives.
-                string[] lines = File.ReadAllLines(Path.Combine(d.saveroot, "blocky", "Anonymous Blocker"));
+                string[] lines = File.ReadAllLines(d.progress);
                 Assert.Equal("1", lines[1]);
                 Assert.Equal("3", lines[26]);
             }

@@ -6,16 +6,6 @@ namespace blocky.tests
 {
     public class ShopTests
     {
-        // From the main menu: Play, New Game, world 1, to the level screen.
-        internal static void tolevelscreen(driver d)
-        {
-            d.press(Keys.Enter);
-            d.press(Keys.Down);
-            d.press(Keys.Enter);
-            d.press(Keys.Enter);
-            d.until(() => d.place == gamemode.GameMode.levelscreen, 60, "level screen");
-        }
-
         // Level screen > Shop, then Enter on the hub entry reached with the given keys.
         static stats open(driver d, stats.shopselect page, params Keys[] moves)
         {
@@ -47,9 +37,9 @@ namespace blocky.tests
         {
             using (driver d = new driver())
             {
-                SaveTests.writesave(d, SaveTests.level, 3, SaveTests.moneky, 4, SaveTests.blocks, 1);
+                d.writesave(driver.level, 3, driver.moneky, 4, driver.blocks, 1);
                 d.tomainmenu();
-                tolevelscreen(d);
+                d.newgame();
                 stats shop = open(d, stats.shopselect.stats);
                 d.press(Keys.Enter);
                 Assert.Equal(1, shop.speedlev);
@@ -68,8 +58,8 @@ namespace blocky.tests
                 close(d, shop);
                 d.press(Keys.Back);
                 d.until(() => d.place == gamemode.GameMode.levelscreen, 5, "level screen after saving");
-                string[] lines = File.ReadAllLines(SaveTests.progress(d));
-                Assert.Equal(new[] { "1", "0", "1", "1" }, new[] { lines[SaveTests.speedlev], lines[SaveTests.blocks], lines[SaveTests.sheild], lines[SaveTests.hat] });
+                string[] lines = File.ReadAllLines(d.progress);
+                Assert.Equal(new[] { "1", "0", "1", "1" }, new[] { lines[driver.speedlev], lines[driver.blocks], lines[driver.sheild], lines[driver.hat] });
             }
         }
 
@@ -78,9 +68,9 @@ namespace blocky.tests
         {
             using (driver d = new driver())
             {
-                SaveTests.writesave(d, SaveTests.level, 2, SaveTests.moneky, 13, SaveTests.blocks, 1, SaveTests.speedlev, 10);
+                d.writesave(driver.level, 2, driver.moneky, 13, driver.blocks, 1, driver.speedlev, 10);
                 d.tomainmenu();
-                tolevelscreen(d);
+                d.newgame();
                 // STATS: speed is at its cap of 10, so the block goes to the hammer row, and
                 // with no blocks left the next press spends nothing.
                 stats shop = open(d, stats.shopselect.stats);

@@ -7,42 +7,6 @@ namespace blocky.tests
 {
     public class WaveTests
     {
-        // Writes the player's save in the line order of Game1.DoSaveGame; it is read after PRESS
-        // START.
-        internal static void save(driver d, int wave, int wavecount, int world, int maxworld, int teleports)
-        {
-            string dir = Path.Combine(d.saveroot, "blocky");
-            Directory.CreateDirectory(dir);
-            File.WriteAllLines(Path.Combine(dir, "Anonymous Blocker"), new string[]
-            {
-                "Anonymous Blocker", wave.ToString(), wavecount.ToString(),
-                "0", "0", "50", "12", "0", "0", "0", "0",
-                teleports.ToString(), "0", "0", "0", "100", "100", "100", "100", "0", "0", "0", "0",
-                "0", maxworld.ToString(), world.ToString(), "3"
-            });
-        }
-
-        internal static levelcontroller level(driver d)
-        {
-            return d.get<levelcontroller>("levelcontrol");
-        }
-
-        // Main menu: Play, New Game, world select (Up/Down pick the world), Enter.
-        internal static void newgame(driver d, params Keys[] worldkeys)
-        {
-            d.press(Keys.Enter);
-            d.press(Keys.Down);
-            d.press(Keys.Enter);
-            Assert.Equal(menu.submenu.worldselect, d.menu.substate);
-            foreach (Keys key in worldkeys)
-            {
-                d.press(key);
-            }
-            d.press(Keys.Enter);
-            d.until(() => d.place == gamemode.GameMode.levelscreen, 60, "level screen");
-            d.frames(1);
-        }
-
         // From the level screen: Play, F1 completes the wave, Enter twice leaves the stats.
         internal static void playwave(driver d)
         {
@@ -62,8 +26,8 @@ namespace blocky.tests
             using (driver d = new driver())
             {
                 d.tomainmenu();
-                newgame(d);
-                levelcontroller lc = level(d);
+                d.newgame();
+                levelcontroller lc = d.levels;
                 Assert.Equal(new[] { 1, 1, 1 }, new[] { lc.world, lc.wave, lc.wavecount });
                 Assert.Equal(levelcontroller.leveltype.avoid, lc.gametype);
                 Vector3 time = lc.timeleft;
@@ -80,7 +44,7 @@ namespace blocky.tests
         {
             using (driver d = new driver())
             {
-                save(d, 20, 4, 2, 3, 0);
+                d.writesave(driver.wave, 20, driver.wavecount, 4, driver.world, 2, driver.maxworld, 3);
                 d.tomainmenu();
                 // Down stops at world 1, Up at the highest world reached (3), then back to 2.
                 d.press(Keys.Enter);
@@ -96,7 +60,7 @@ namespace blocky.tests
                 d.press(Keys.Enter);
                 d.until(() => d.place == gamemode.GameMode.levelscreen, 60, "level screen");
                 d.frames(1);
-                levelcontroller lc = level(d);
+                levelcontroller lc = d.levels;
                 Assert.Equal(new[] { 2, 1, 1, 3 }, new[] { lc.world, lc.wave, lc.wavecount, lc.maxworld });
                 Assert.Equal(levelcontroller.leveltype.avoid, lc.gametype);
             }
@@ -108,7 +72,7 @@ namespace blocky.tests
             using (driver d = new driver())
             {
                 d.tomainmenu();
-                newgame(d);
+                d.newgame();
                 d.press(Keys.Enter);
                 d.press(Keys.F1);
                 d.until(() => d.place == gamemode.GameMode.endlevelstats, 10, "stats screen");
@@ -121,7 +85,7 @@ namespace blocky.tests
                 d.press(Keys.Enter);
                 Assert.Equal(gamemode.GameMode.levelscreen, d.place);
                 d.frames(1);
-                levelcontroller lc = level(d);
+                levelcontroller lc = d.levels;
                 Assert.Equal(new[] { 1, 2, 2 }, new[] { lc.world, lc.wave, lc.wavecount });
                 Assert.Equal(levelcontroller.leveltype.eat, lc.gametype);
             }
@@ -132,14 +96,13 @@ namespace blocky.tests
         {
             using (driver d = new driver())
             {
-                save(d, 29, 1, 5, 5, 0);
+                d.writesave(driver.wave, 29, driver.world, 5, driver.maxworld, 5);
                 d.tomainmenu();
                 // Continue onto world 5 wave 1.
-                d.press(Keys.Enter);
-                d.press(Keys.Enter);
+                d.playcontinue();
                 d.until(() => d.place == gamemode.GameMode.levelscreen, 10, "level screen");
                 d.frames(1);
-                levelcontroller lc = level(d);
+                levelcontroller lc = d.levels;
                 levelcontroller.leveltype[] goals =
                 {
                     levelcontroller.leveltype.avoid, levelcontroller.leveltype.eat, levelcontroller.leveltype.time,
@@ -172,10 +135,9 @@ namespace blocky.tests
         {
             using (driver d = new driver())
             {
-                save(d, 2, 2, 1, 1, 1);
+                d.writesave(driver.wave, 2, driver.wavecount, 2, driver.teleport, 1);
                 d.tomainmenu();
-                d.press(Keys.Enter);
-                d.press(Keys.Enter);
+                d.playcontinue();
                 d.until(() => d.place == gamemode.GameMode.levelscreen, 10, "level screen");
                 d.frames(1);
                 d.press(Keys.Enter);

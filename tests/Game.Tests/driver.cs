@@ -106,6 +106,65 @@ namespace blocky.tests
             press(1, pressed);
         }
 
+        // Line numbers in the progress file, in Game1.DoSaveGame's order: name, wave, wavecount,
+        // exp, exptotal, expnext, expup, Level, moneky, blocks, currenthat, teleportitem,
+        // speedred, sheilditem, hammeritem, teleportcost, speedredcost, hatcost, hammercost,
+        // speedlev, hamlev, pmaglev, lucklev, Score, maxworld, world, lives.
+        public const int wave = 1, wavecount = 2, level = 7, moneky = 8, blocks = 9, hat = 10, teleport = 11, speedred = 12, sheild = 13, speedlev = 19, maxworld = 24, world = 25;
+
+        public string progress
+        {
+            get { return Path.Combine(saveroot, "blocky", "Anonymous Blocker"); }
+        }
+
+        public string shared
+        {
+            get { return Path.Combine(saveroot, "blocky", "shareddata.sav"); }
+        }
+
+        // Writes the progress file of a player at world 1 wave 1 with nothing earned, changed at
+        // the given (line, value) pairs; the game reads it after PRESS START.
+        public void writesave(params int[] changes)
+        {
+            string[] lines = { "Anonymous Blocker", "1", "1", "0", "0", "50", "12", "0", "0", "0", "0", "0", "0", "0", "0", "5", "10", "3", "25", "0", "0", "0", "0", "0", "1", "1", "3" };
+            for (int i = 0; i < changes.Length; i += 2)
+            {
+                lines[changes[i]] = changes[i + 1].ToString();
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(progress));
+            File.WriteAllLines(progress, lines);
+        }
+
+        public levelcontroller levels
+        {
+            get { return get<levelcontroller>("levelcontrol"); }
+        }
+
+        // Main menu: Play, New Game, world select (the keys pick the world), Enter: the level
+        // screen.
+        public void newgame(params Keys[] worldkeys)
+        {
+            press(Keys.Enter);
+            press(Keys.Down);
+            press(Keys.Enter);
+            Assert.Equal(menu.submenu.worldselect, menu.substate);
+            foreach (Keys key in worldkeys)
+            {
+                press(key);
+            }
+            press(Keys.Enter);
+            until(() => place == gamemode.GameMode.levelscreen, 60, "level screen");
+            frames(1);
+        }
+
+        // Main menu: Play, then Enter on the first row, Continue.
+        public void playcontinue()
+        {
+            press(Keys.Enter);
+            Assert.Equal(menu.submenu.gameselect, menu.substate);
+            press(Keys.Enter);
+        }
+
         // From the logo through PRESS START, the save device and the load, to the main menu.
         public void tomainmenu()
         {
