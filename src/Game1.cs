@@ -755,9 +755,9 @@ namespace blocky
                 {
                     cue = soundbank.GetCue("game over");
                     cue.Play();
-                    // A high score in either table queues the high-score jingle after the
-                    // game-over sound.
-                    if (highscorelvls.rankcheck(player.totalscore, levelcontrol.wave) != -1 || highscoreretro.rankcheck(player.totalscore, levelcontrol.wave) != -1)
+                    // A high score in the run's own table (retro runs read as normal) queues the
+                    // high-score jingle after the game-over sound.
+                    if ((levelcontrol.gametype != levelcontroller.leveltype.normal ? highscorelvls : highscoreretro).rankcheck(player.totalscore, levelcontrol.wave) != -1)
                     {
                         gameoversounds = 2; 
                     }
@@ -859,6 +859,10 @@ namespace blocky
                     back.Position = screenoffset;
                     backborder.Position = -new Vector2(311.5f, 100) + screenoffset;
                     backborder.Position -= new Vector2(311.5f * ((worldsize.X - 800) / 800), 100 * ((worldsize.X - 800) / 800));
+                    // The arena rests on the world that setlevels may just have rolled over, so
+                    // the bosses, placed above for setlevels to count, are placed again for it.
+                    bosses.reset();
+                    bosses.settup(worldsize, screenoffset, randgen, player, levelcontrol.world, soundbank);
                     statshop.setlevelup(player, ball, ppower, eatpower, hampower, magpower, lifepower, shrinkpower, hatpower, magnet,levelcontrol.world,false);
                     resettrue = false;
                     back.changepic(levelcontrol.wavecount);

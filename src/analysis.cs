@@ -73,14 +73,16 @@ namespace blocky
                 if (other[i].count == -1)
                 {
                     // For example, a first -1 at index 3 means slots 0 to 2 are filled, so
-                    // curentcount becomes 2. Slots from that point on in record are left as they
-                    // were.
+                    // curentcount becomes 2. Slots from that point on in record are marked
+                    // unused, so records left from before are not read as data.
+                    for (int j = i; j < 1000; j++)
+                    {
+                        record[j].count = -1;
+                    }
                     curentcount = i - 1;
                     return;
                 }
 
-                // When all 1000 slots are filled, the loop ends without reaching the return, so
-                // curentcount keeps its previous value.
                 record[i].count = other[i].count;
                 record[i].world = other[i].world;
                 record[i].wave = other[i].wave;
@@ -89,6 +91,8 @@ namespace blocky
                 record[i].completed = other[i].completed;
                 record[i].timetaken = other[i].timetaken;
             }
+            // All 1000 slots are filled.
+            curentcount = 999;
         }
     }
 }

@@ -239,8 +239,8 @@ namespace blocky{
                 }
                 else
                 {
-                    mSpeed.Y = (float)(playerspeed * Math.Sin(45));
-                    mSpeed.X = (float)(playerspeed * Math.Cos(45));
+                    mSpeed.Y = (float)(playerspeed * Math.Sin(MathHelper.PiOver4));
+                    mSpeed.X = (float)(playerspeed * Math.Cos(MathHelper.PiOver4));
                 }
             }
             // The slowdown factor is 1 - trigger / 2, so a full trigger halves speed and a trigger
@@ -459,7 +459,7 @@ namespace blocky{
         public void animham(int elapsed, int framesize, int framemax, int speed,GamePadState lastpad, vibrationcontroller vibrates)
         {
             //checks to see if the hammer punched
-            if ((acurrentpad.Triggers.Right >= 0.5f && lastpad.Triggers.Right <= 0.5f) || (acurrentpad.Buttons.A==ButtonState.Pressed&&lastpad.Buttons.A==ButtonState.Released) || aCurrentKeyboardState.IsKeyDown(Keys.Space))
+            if ((acurrentpad.Triggers.Right >= 0.5f && lastpad.Triggers.Right <= 0.5f) || (acurrentpad.Buttons.A==ButtonState.Pressed&&lastpad.Buttons.A==ButtonState.Released) || (aCurrentKeyboardState.IsKeyDown(Keys.Space) && mPreviousKeyboardState.IsKeyUp(Keys.Space)))
             {
                 hamhit = true;
                 lastpad = acurrentpad; //update lastpad to current pad

@@ -31,10 +31,8 @@ namespace blocky
         {
 
             //center, with correct rectangle sizes
-            p1a = p1 + new Vector2(p1source.Height / 2, p1source.Width / 2);
-            // Width and height are swapped in the offset; this only matters for non-square
-            // rectangles.
-            p2a = p2 + new Vector2(p2source.Height / 2, p2source.Width / 2);
+            p1a = p1 + new Vector2(p1source.Width / 2, p1source.Height / 2);
+            p2a = p2 + new Vector2(p2source.Width / 2, p2source.Height / 2);
             // Reach is half of the first width plus 98% of half the second; for example widths 100
             // and 50 give 50 + 24.5 = 74.5.
             max = (p1source.Width / 2) + ((p2source.Width / 2) * 0.98f);

@@ -230,9 +230,7 @@ namespace blocky
                     if (currentkey.IsKeyDown(Keys.Right)) { updatekey(); checker = true; }
                     break;
                 case controlkey.pause:
-                    // This held check reads the Pause key, not the P key that checkkeys uses for
-                    // pause.
-                    if (currentkey.IsKeyDown(Keys.Pause)) { updatekey(); checker = true; }
+                    if (currentkey.IsKeyDown(Keys.P)) { updatekey(); checker = true; }
                     break;
             }
 

@@ -657,7 +657,7 @@ namespace blocky
             {
                 if (playerpos.X - offset.X < worldsize.X / 2)
                 {
-                    Position.X = worldsize.X;
+                    Position.X = worldsize.X + offset.X;
                 }
                 else
                 {
@@ -665,7 +665,7 @@ namespace blocky
                 }
                 if (playerpos.Y - offset.Y < worldsize.Y / 2)
                 {
-                    Position.Y = worldsize.Y;
+                    Position.Y = worldsize.Y + offset.Y;
                 }
                 else
                 {

@@ -45,9 +45,9 @@ namespace blocky
                 }
                 else if (highscores[loop].wave > wave && highscores[loop].hscore == score)
                 {
-                    // Equal score but lower wave places one slot below; past the last slot it does
-                    // not qualify.
-                    return loop + 1 < 10 ? loop + 1 : -1;
+                    // Equal score but lower wave places below every such entry; past the last slot
+                    // it does not qualify.
+                    continue;
                 }
             }
             return -1;

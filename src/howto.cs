@@ -294,7 +294,7 @@ namespace blocky
 
                     // The hit box matches the size the icon is drawn at in draw: 50x50 by default,
                     // and wider boxes for the logo and controller. The controller's 75 px height
-                    // stays in nrect and is reused as the drawn height in draw.
+                    // stays in nrect and is reused as the drawn height in draw for the controller.
                     nrect = new Rectangle(0, 0, 50, 50);
                     if (i == 16)
                     {
@@ -758,7 +758,7 @@ namespace blocky
                 }
                 else if (i == 16 || i == 17)
                 {
-                    batch.Draw(helpsprites[i].mSpriteTexture, new Rectangle((int)helpsprites[i].Position.X, (int)helpsprites[i].Position.Y, 100, nrect.Height), helpsprites[i].Source, helpsprites[1].change);
+                    batch.Draw(helpsprites[i].mSpriteTexture, new Rectangle((int)helpsprites[i].Position.X, (int)helpsprites[i].Position.Y, 100, i == 16 ? 50 : nrect.Height), helpsprites[i].Source, helpsprites[1].change);
                 }
                 else
                 {

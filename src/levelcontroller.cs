@@ -626,7 +626,7 @@ namespace blocky
                     spiral.update(elapsed, ballmags, player.totalscore, camspeed,soundbank);
                     spiralpower.Update(gameTime, elapsed, player, soundbank, 7, 8, bonus, randgen, vibrates,offset,camspeed,worldsize,spiral,wavecount,powerbar);
                 }
-                spiral.updateother(elapsed, ballmags, player.totalscore, camspeed, soundbank);
+                spiral.updateother(elapsed, ballmags, ref player.totalscore, camspeed, soundbank);
                 if (eatcheck == true)
                 {
                     eatpower.Update(gameTime, elapsed, player, soundbank, 6, 2, bonus, randgen, vibrates, offset, camspeed, worldsize,spiral,wavecount,powerbar);
@@ -877,7 +877,7 @@ namespace blocky
                 if (statshop.blockylevel >= 35)
                 {
                     spiralpower.Update(gameTime, elapsed, player, soundbank, 7, 8, bonus, randgen, vibrates, offset, camspeed, worldsize, spiral, wavecount, powerbar);
-                    spiral.updateother(elapsed, ballmags, player.totalscore, camspeed, soundbank);
+                    spiral.updateother(elapsed, ballmags, ref player.totalscore, camspeed, soundbank);
                 }
                 player.Update(gameTime, elapsed, lastpad, controllingPlayer, vibrates, offset, camspeed, worldsize);
                 bonus.update(camspeed);
@@ -1313,16 +1313,15 @@ namespace blocky
         }
 
         /// <summary>
-        /// Normalises a seconds count into minutes in X and seconds in Y, subtracting 59 per minute
-        /// rather than 60, so each carried minute gains a second. Example: Y=75 becomes X=1, Y=16,
-        /// not Y=15. Z (frames) is left as given.
+        /// Normalises a seconds count into minutes in X and seconds in Y, 60 seconds a minute.
+        /// Example: Y=75 becomes X=1, Y=15. Z (frames) is left as given.
         /// </summary>
         Microsoft.Xna.Framework.Vector3 settimer(Microsoft.Xna.Framework.Vector3 timee)
         {
             while (timee.Y > 59)
             {
                 timee.X = timee.X + 1;
-                timee.Y = timee.Y - 59;
+                timee.Y = timee.Y - 60;
             }
             return timee;
         }

@@ -682,7 +682,7 @@ namespace blocky
             {
 
                 menutxt.Draw(theSpriteBatch, new Vector2(menutxt.centrestringX("Credits", 2.5f), 30), "Credits", new Color(125, 125, 140, 255), 2.5f);
-                menutxt.Draw(theSpriteBatch, new Vector2(menutxt.centrestringX("Game Design/Programming :", 1.5f), 110), "Game Design/Programming", new Color(95, 99, 129, 255), 1.5f);
+                menutxt.Draw(theSpriteBatch, new Vector2(menutxt.centrestringX("Game Design/Programming", 1.5f), 110), "Game Design/Programming", new Color(95, 99, 129, 255), 1.5f);
                 menutxt.Draw(theSpriteBatch, new Vector2(menutxt.centrestringX("Dana Whitfield", 1.3f), 150), "Dana Whitfield", new Color(175, 175, 145, 255), 1.3f);
 
                 menutxt.Draw(theSpriteBatch, new Vector2(menutxt.centrestringX("Art", 1.5f), 200), "Art", new Color(95, 99, 129, 255), 1.5f);

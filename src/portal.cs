@@ -41,10 +41,10 @@ namespace blocky
         }
 
         /// <summary>
-        /// Player-made portals last 500 updates. The score parameter is a copy, so adding to it
-        /// never reaches the caller.
+        /// Player-made portals last 500 updates. Each ball one swallows adds 50 to the caller's
+        /// score.
         /// </summary>
-        public void updateother(int elapsed, fire ball, int score, Vector2 camspeed, SoundBank sounds)
+        public void updateother(int elapsed, fire ball, ref int score, Vector2 camspeed, SoundBank sounds)
         {
             foreach (Sprite sprite in spiral.sprites)
             {

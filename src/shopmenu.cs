@@ -91,7 +91,7 @@ namespace blocky
             if (statstate == stretchtypes.reduce)
             {
                 helpmananim(new Vector2(0, 362), new Vector2(0, 540));
-                stretchstats.setreduce(new Rectangle((int)substat.Position.X, (int)substat.Position.Y, 836, 267), substat.Size, 32);
+                stretchstats.setreduce(new Rectangle((int)substat.Position.X, (int)substat.Position.Y, 836, 267), substat.Size, 30);
                 // The panel returns to normal only when the helper sits exactly at its rest
                 // position, which is the value written on the thirtieth step.
                 if (helpman.Position == new Vector2(0, 540)) { statstate = stretchtypes.normal; }

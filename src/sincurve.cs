@@ -19,15 +19,14 @@ namespace blocky
         public float animcount = 1;
         public void nextpos(float speed, float scale)
         {
-            // Wraps the counter at 2π × 180 / π, which is 360, even though Math.Sin takes radians;
-            // changing the bound changes where the wave restarts.
-            if (animcount > (2 * Math.PI)*180/Math.PI)
+            // Wraps the counter at 2π, one period of Math.Sin, so the wave runs on smoothly.
+            if (animcount > (2 * Math.PI))
             {
-                animcount -=(float)(2* Math.PI) * 180.0f / (float)Math.PI;
+                animcount -=(float)(2* Math.PI);
             }
             if (animcount < 0)
             {
-                animcount +=(float)(2 * Math.PI) * 180.0f / (float)Math.PI;
+                animcount +=(float)(2 * Math.PI);
             }
             // Keeps the previous value so callers can compare successive offsets.
             prepos = pos;

@@ -31,10 +31,9 @@ namespace blocky
         {
             newrect.X = target.X;
             newrect.Y = target.Y;
-            // Integer division of ints before the Vector2 is built, so the per-step change is
-            // truncated: growing width 10 to 25 over 4 steps gives 3, not 3.75. A time of zero
-            // throws.
-            rectchange = new Vector2((target.Width - size.Width) / time, (target.Height - size.Height) / time);
+            // The per-step change keeps its fraction: growing width 10 to 25 over 4 steps gives
+            // 3.75. A time of zero gives an infinite step.
+            rectchange = new Vector2((target.Width - size.Width) / (float)time, (target.Height - size.Height) / (float)time);
             count++;
             // Compares against the width from the previous call, so the final step can overshoot
             // target before clamping on the next call; endtrue is raised only by the width branch
@@ -59,14 +58,12 @@ namespace blocky
         }
         public void set(Rectangle size, Rectangle target, int time, Vector2 postarget)
         {
-            rectchange = new Vector2((target.Width - size.Width) / time, (target.Height - size.Height) / time);
+            rectchange = new Vector2((target.Width - size.Width) / (float)time, (target.Height - size.Height) / (float)time);
             poschange = new Vector2((target.X - postarget.X) / time, (target.Y - postarget.Y) / time);
             count++;
-            // Width uses count + 1 while height uses count, so width runs one step ahead of
-            // height.
             if (count < time)
             {
-                newrect.Width = (int)(size.Width + rectchange.X * (count + 1));
+                newrect.Width = (int)(size.Width + rectchange.X * count);
                 newrect.X = (int)(target.X - poschange.X * count);
             }
             else
@@ -92,9 +89,9 @@ namespace blocky
         {
             newrect.X = size.X;
             newrect.Y = size.Y;
-            // Same truncating integer division as the grow case; the rectangle stays anchored at
-            // size's top-left corner.
-            rectchange = new Vector2((size.Width - target.Width) / time, (size.Height - target.Height) / time);
+            // Same per-step change as the grow case; the rectangle stays anchored at size's
+            // top-left corner.
+            rectchange = new Vector2((size.Width - target.Width) / (float)time, (size.Height - target.Height) / (float)time);
             count++;
             // Once count reaches time both sides snap to target; endtrue is only cleared here,
             // never set.
@@ -119,15 +116,13 @@ namespace blocky
         }
         public void setreduce(Rectangle size, Rectangle target, int time, Vector2 postarget)
         {
-            rectchange = new Vector2((size.Width - target.Width) / time, (size.Height - target.Height) / time);
-            // X divides by time + 1 while Y divides by time, so the two axes move at different
-            // rates.
-            poschange = new Vector2((postarget.X - size.X) / (time + 1), (postarget.Y - size.Y) / time);
+            rectchange = new Vector2((size.Width - target.Width) / (float)time, (size.Height - target.Height) / (float)time);
+            poschange = new Vector2((postarget.X - size.X) / time, (postarget.Y - size.Y) / time);
             count++;
             if (count < time)
             {
                 newrect.Width = (int)(size.Width - rectchange.X * count);
-                newrect.X = (int)(size.X + poschange.X * (count + 1));
+                newrect.X = (int)(size.X + poschange.X * count);
                 endtrue = false;
             }
             else

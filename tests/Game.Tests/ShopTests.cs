@@ -1,4 +1,5 @@
 using System.IO;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -45,6 +46,9 @@ namespace blocky.tests
                 Assert.Equal(1, shop.speedlev);
                 Assert.Equal(0, shop.blocks);
                 close(d, shop);
+                // The panel has shrunk back to its own size by the time the hub takes keys.
+                Rectangle size = driver.get<Sprite>(shop.menucontrols, "substat").Size;
+                Assert.Equal(new[] { size.Width, size.Height }, new[] { shop.menucontrols.stretchstats.get().Width, shop.menucontrols.stretchstats.get().Height });
                 open(d, stats.shopselect.market, Keys.Right);
                 d.press(Keys.Enter);
                 Assert.Equal(1, shop.sheilditem);
@@ -61,6 +65,19 @@ namespace blocky.tests
                 string[] lines = File.ReadAllLines(d.progress);
                 Assert.Equal(new[] { "1", "0", "1", "1" }, new[] { lines[driver.speedlev], lines[driver.blocks], lines[driver.sheild], lines[driver.hat] });
             }
+        }
+
+        [Fact]
+        public void a_panel_stretch_smaller_than_its_steps_still_reaches_its_target_and_ends()
+        {
+            stretch grow = new stretch();
+            Rectangle target = new Rectangle(0, 0, 13, 50);
+            for (int i = 0; i < 20 && !grow.endtrue; i++)
+            {
+                grow.set(new Rectangle(0, 0, 10, 40), target, 10);
+            }
+            Assert.True(grow.endtrue);
+            Assert.Equal(target, grow.get());
         }
 
         [Fact]

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -36,7 +38,64 @@ namespace blocky.tests
                 Assert.Equal(gamemode.GameMode.game, d.place);
                 Assert.True(lc.timeleft.Y < time.Y, "the avoid timer runs");
                 Assert.True(d.get<bPlayer>("player").totalscore > 0, "avoid waves score over time");
+                // Two arrow keys move as far on each axis.
+                bPlayer player = d.get<bPlayer>("player");
+                Vector2 start = player.Position - d.get<Vector2>("screenoffset");
+                d.press(10, Keys.Right, Keys.Down);
+                Vector2 moved = player.Position - d.get<Vector2>("screenoffset") - start;
+                Assert.True(moved.X > 20 && System.Math.Abs(moved.X - moved.Y) < 1, "moved by " + moved);
             }
+        }
+
+        [Fact]
+        public void in_the_hammer_wave_a_held_space_swings_once()
+        {
+            using (driver d = new driver())
+            {
+                d.writesave(driver.wave, 7, driver.wavecount, 7);
+                d.tomainmenu();
+                d.playcontinue();
+                d.until(() => d.place == gamemode.GameMode.levelscreen, 10, "level screen");
+                d.frames(1);
+                Assert.Equal(levelcontroller.leveltype.hammer, d.levels.gametype);
+                d.press(Keys.Enter);
+                bPlayer player = d.get<bPlayer>("player");
+                // The first press ends the swing the wave starts in.
+                d.press(Keys.Space);
+                List<Keys> keys = driver.get<List<Keys>>(d, "keys");
+                keys.Add(Keys.Space);
+                int swinging = 0;
+                for (int i = 0; i < 30; i++)
+                {
+                    d.frames(1);
+                    swinging += player.hamhit ? 1 : 0;
+                }
+                keys.Remove(Keys.Space);
+                Assert.Equal(9, swinging);
+            }
+        }
+
+        [Fact]
+        public void the_session_table_set_from_a_full_or_a_shorter_table_counts_only_its_records()
+        {
+            analysis full = new analysis();
+            full.resetall();
+            for (int i = 0; i < 1000; i++)
+            {
+                full.add(1, i, 0, 0, true, 0);
+            }
+            analysis table = new analysis();
+            table.set(full.what());
+            Assert.Equal(999, table.curentcount);
+            analysis shorter = new analysis();
+            shorter.resetall();
+            shorter.add(2, 1, 0, 0, false, 0);
+            table.set(shorter.what());
+            Assert.Equal(0, table.curentcount);
+            // A copy of it ends there too: the records from before are not read back.
+            analysis copy = new analysis();
+            copy.set(table.what());
+            Assert.Equal(0, copy.curentcount);
         }
 
         [Fact]
@@ -118,6 +177,9 @@ namespace blocky.tests
                 }
                 Assert.Equal(6, lc.maxworld);
                 Assert.Equal(new Vector2(1000, 750), d.get<Vector2>("worldsize"));
+                // Its two bosses start at the left corners of that arena.
+                Vector2 offset = d.get<Vector2>("screenoffset");
+                Assert.Equal(new[] { offset, new Vector2(0, 750) + offset }, d.get<boss>("bosses").bosses.Where(b => b.visible).Select(b => b.Position));
                 // From world 6 a world holds eight waves, the last a boss wave.
                 for (int wave = 1; wave <= 8; wave++)
                 {
