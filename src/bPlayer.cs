@@ -88,7 +88,7 @@ namespace blocky{
             this.Position = new Vector2(START_POSITION_X, START_POSITION_Y);
             this.LoadContent(theContentManager, ASSETNAME);
             this.Scale = 0.5f;
-            this.Source = new Rectangle(frame * 100, 0, framesize, Source.Height);
+            this.Source = new Rectangle(frame * framesize, 0, framesize, Source.Height);
 
             
         }
@@ -233,8 +233,8 @@ namespace blocky{
                 if (pad.X != 0 && pad.Y != 0)
 
                 {
-                    mSpeed.Y = (float)(playerspeed * (pad.Y));
-                    mSpeed.X = (float)(playerspeed * (pad.X));
+                    mSpeed.Y = playerspeed * pad.Y;
+                    mSpeed.X = playerspeed * pad.X;
 
                 }
                 else
@@ -335,7 +335,7 @@ namespace blocky{
         {
             if (mCurrentState == State.normal || mCurrentState == State.aftersheild)
             {
-                anim(elapsed, 100, 0, 5, 7);
+                anim(elapsed, framesize, 0, 5, 7);
             }
             else if (mCurrentState == State.angry || mCurrentState == State.magnet)
             {
@@ -346,13 +346,13 @@ namespace blocky{
 
 
 
-                anim(elapsed, 100, 400, 5, 7);
+                anim(elapsed, framesize, 400, 5, 7);
             }
             else if (mCurrentState == State.zapped)
             {
                 change = Color.White;
 
-                anim(elapsed, 100, 1300, 5, 2);
+                anim(elapsed, framesize, 1300, 5, 2);
 
             }
             
@@ -451,7 +451,7 @@ namespace blocky{
                 Position = Position + new Vector2(0, (diecount - 55) / 10);
             }
 
-            anim(diecount, 100, 1000, 3, 15);
+            anim(diecount, framesize, 1000, 3, 15);
 
             diecount++;
 

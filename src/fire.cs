@@ -405,8 +405,7 @@ namespace blocky
                                         splode.add(fire.Position);
                                         bonus.add(player, player.Position, ((int)(killed * 20 * multipl)).ToString());
                                     }
-                                    // State value 0 is the normal, unpowered state.
-                                    if ((int)player.mCurrentState == 0 || (player.mCurrentState == bPlayer.State.magnet && (type == 6 || type == 8)))
+                                    if (player.mCurrentState == bPlayer.State.normal || (player.mCurrentState == bPlayer.State.magnet && (type == 6 || type == 8)))
                                     {
                                         player.totalscore -= 35;
                                         // A hit never takes the score below the score the level
@@ -451,7 +450,7 @@ namespace blocky
                                     }
                                 }
                             }
-                            if ((int)player.mCurrentState == 0)
+                            if (player.mCurrentState == bPlayer.State.normal)
                             { //reset kill count
                                 killed = 0;
 
@@ -463,7 +462,7 @@ namespace blocky
                                     fire.magreset = false;
                                 }
                             }
-                            if ((int)player.mCurrentState == 0 || (player.mCurrentState == bPlayer.State.magnet && (type == 6 || type == 8)))
+                            if (player.mCurrentState == bPlayer.State.normal || (player.mCurrentState == bPlayer.State.magnet && (type == 6 || type == 8)))
                             {
                                 closeonecheck(player, sounds, bonus);
                             }
@@ -487,38 +486,38 @@ namespace blocky
                 spawnsound = "magnet";
                 // Chance per frame grows with world width: at width 800 a spawn happens when the
                 // roll beats 967, about 3.3%.
-                spawntrue = Convert.ToBoolean((float)randgen.NextDouble() * 1000f > 978f - (worldsize.X / 800f * 11f));
+                spawntrue = (float)randgen.NextDouble() * 1000f > 978f - (worldsize.X / 800f * 11f);
             }
 
             if (type == 0) //normal balls
             {
                 spawnsound = "magnet";
-                spawntrue = Convert.ToBoolean(elapsed % ballmaker == 0);
+                spawntrue = elapsed % ballmaker == 0;
             }
 
             if (type == 3) //nightmare training ++++++OPP
             {
                 spawnsound = "metal balls";
-                spawntrue = Convert.ToBoolean(elapsed % ballmaker == 0);
+                spawntrue = elapsed % ballmaker == 0;
             }
 
             if (type == 2) //metal balls +++++OPP
             {
                 spawnsound = "metal balls";
-                spawntrue = Convert.ToBoolean(elapsed % (ballmaker + 150) == 0);
+                spawntrue = elapsed % (ballmaker + 150) == 0;
             }
 
             if (type == 4) //flash Balls
             {
                 spawnsound = "flash";
                 // About 0.6% chance a frame.
-                spawntrue = Convert.ToBoolean((float)randgen.NextDouble() * 1000f > 994.1f);
+                spawntrue = (float)randgen.NextDouble() * 1000f > 994.1f;
             }
 
             if (type == 5) //snake Balls
             {
                 spawnsound = "snake";
-                spawntrue = Convert.ToBoolean(elapsed % (ballmaker + 40) == 0);
+                spawntrue = elapsed % (ballmaker + 40) == 0;
             }
 
             if (type == 6) //Space Horders ++++++OPP
@@ -527,20 +526,20 @@ namespace blocky
                 // sets it again.
                 multipl = (float)2;
                 spawnsound = "horders";
-                spawntrue = Convert.ToBoolean(elapsed % (ballmaker + 110) == 0);
+                spawntrue = elapsed % (ballmaker + 110) == 0;
             }
 
             if (type == 8) //Space Nightmare ++++++OPP
             {
                 multipl = (float)2;
                 spawnsound = "horders";
-                spawntrue = Convert.ToBoolean(elapsed % (ballmaker + 100) == 0);
+                spawntrue = elapsed % (ballmaker + 100) == 0;
             }
 
             if (type == 7) //Ball and Chain ++++++OPP
             {
                 spawnsound = "balland chain";
-                spawntrue = Convert.ToBoolean(elapsed % ballmaker == 0);
+                spawntrue = elapsed % ballmaker == 0;
             }
 
             // The first tick always spawns, so a wave never begins empty.
@@ -566,7 +565,7 @@ namespace blocky
             // Near miss: the gap is at most 12 past the collision range while the player is in
             // normal state. The 35-point bonus then waits 150 calls of spacing before it can pay
             // again.
-            if ((coll.dist - coll.max) <= 12 && (int)player.mCurrentState == 0)
+            if ((coll.dist - coll.max) <= 12 && player.mCurrentState == bPlayer.State.normal)
             {
                 if (closeone == true)
                 {

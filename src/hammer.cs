@@ -207,8 +207,8 @@ namespace blocky
                 // straight move.
                 if ((pad.X != 0f) & (pad.Y != 0f))
                 {
-                    mSpeed.Y = (float)(circlespeed * pad.Y);
-                    mSpeed.X = (float)(circlespeed*pad.X);
+                    mSpeed.Y = circlespeed * pad.Y;
+                    mSpeed.X = circlespeed*pad.X;
                 }
                 else
                 {

@@ -65,7 +65,7 @@ namespace blocky
                 coll.xyset(tailsprite[loop].Position, player.Position, tailsprite[loop].Size, player.Size);
                 if (coll.xycheck())
                 {
-                    if ((int)player.mCurrentState == 0)
+                    if (player.mCurrentState == bPlayer.State.normal)
                     {
                         if (player.hat == 1)
                         {
