@@ -451,8 +451,7 @@ namespace blocky
                 back.orig(worldsize);
                 backborder.Position -= screenoffset;
                 // NextDouble * 8 + 1 falls in [1, 9), so the cast picks a background from 1 to 8.
-                double pics = randgen.NextDouble() * 8 + 1;
-                back.changepic((int)pics);
+                back.changepic((int)(randgen.NextDouble() * 8 + 1));
                 screenoffset = new Vector2(((worldsize.X - 960) / 2), ((worldsize.Y - 540) / 2)) * -1;
                 back.Position = screenoffset;
                 backborder.Position = -new Vector2(311.5f, 100) + screenoffset;
@@ -1029,7 +1028,7 @@ namespace blocky
                             // of 350 to 450 on X, or 250 to 350 on Y, and only while screenoffset
                             // stays in range. The X range is -worldsize.X + 780 to 180 and the Y
                             // range is -worldsize.Y + 445 to 95. For the 800x600 arena that is X
-                            // from -620... no: X from -20 to 180 and Y from -155 to 95.
+                            // from -20 to 180 and Y from -155 to 95.
                             if (screenoffset.X < 180 && player.Position.X <= 450)
                             {
                                 // The background, the border and screenoffset all move by camspeed

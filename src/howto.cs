@@ -859,25 +859,19 @@ namespace blocky
                                 break;
                             case 4:
                                 {
-                                    Rectangle rect = new Rectangle();
-                                    rect = new Rectangle(300, 150, 150, 150);
-                                    photopos = rect;
+                                    photopos = new Rectangle(300, 150, 150, 150);
                                     chain2.updatepos(new Vector2(300, 150), new Rectangle(0, 0, 150, 150));
                                     chain2.draw(batch);
                                 }
                                 break;
                             case 16:
                                 {
-                                    Rectangle rect = new Rectangle();
-                                    rect = new Rectangle(355, 200, 250, 100);
-                                    photopos = rect;
+                                    photopos = new Rectangle(355, 200, 250, 100);
                                 }
                                 break;
                             default:
                                 {
-                                    Rectangle rect = new Rectangle();
-                                    rect = new Rectangle(330, 150, 280, 200);
-                                    photopos = rect;
+                                    photopos = new Rectangle(330, 150, 280, 200);
                                 }
                                 break;
 

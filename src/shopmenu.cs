@@ -205,7 +205,7 @@ namespace blocky
                     }
                     if ((currentpad.Buttons.A == ButtonState.Pressed && lastpad.Buttons.A == ButtonState.Released) || ((currentkey.IsKeyDown(Keys.Enter) && lastkey.IsKeyUp(Keys.Enter))))
                     {
-                        if (stretchstop()&& stretchstop()) { soundbank.PlayCue("menuselect"); stretchitems.reset(); helpanicount = 0; itemstate = shopmenu.stretchtypes.stretch;  }
+                        if (stretchstop()) { soundbank.PlayCue("menuselect"); stretchitems.reset(); helpanicount = 0; itemstate = shopmenu.stretchtypes.stretch;  }
                     }
                 }
                 if (submenu == stats.shopselect.market)
